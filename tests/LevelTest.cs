@@ -27,6 +27,20 @@ public abstract class LevelTest
 
     protected static void Click(string name) => GameObject.Find(name).SendMessage("OnMouseDown");
 
+    // A Float platform that starts at its top, as one with goingUp set in the inspector.
+    protected static VerticalCycle Lift()
+    {
+        GameObject lift = new GameObject("Lift");
+        lift.AddComponent<Select>();
+        VerticalCycle cycle = lift.AddComponent<VerticalCycle>();
+        cycle.goingUp = true;
+        cycle.amplitude = 2;
+        cycle.speed = 1;
+        lift.SendMessage("Awake");
+        lift.SendMessage("Start");
+        return cycle;
+    }
+
     protected static void Play(int frames = 1)
     {
         for (int i = 0; i < frames; i++)

@@ -16,7 +16,7 @@ public class Movable : MonoBehaviour
     {
 
     }
-    void onMouseOver()
+    void OnMouseOver()
     {
         Debug.Log("Over !");
         m_SpriteRenderer = GetComponent<SpriteRenderer>();
