@@ -26,6 +26,7 @@ public class ControlTests : LevelTest
     {
         Control player = Find<Control>("Player");
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        player.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { transform = GameObject.Find("Moving platform").transform });
         Input.buttonsDown.Add("Jump");
         Play();
         Assert.Equal(0, body.totalForce.y);

@@ -5,6 +5,13 @@ using Xunit;
 
 public class PanelTests : LevelTest
 {
+    // As the UI does when a toggle is clicked: isOn flipped, then the panel's handler called.
+    static void Flip(Toggle toggle, bool isOn, System.Action handler)
+    {
+        toggle.isOn = isOn;
+        handler();
+    }
+
     static float LabelAlpha(Toggle toggle) => toggle.transform.GetChild(1).GetComponent<Text>().color.a;
 
     [Fact]
@@ -100,8 +107,7 @@ public class PanelTests : LevelTest
         Control crate = Find<Control>("Crate");
         Rigidbody2D body = crate.GetComponent<Rigidbody2D>();
         Click("Crate");
-        panel.itemMovableToggle.isOn = false;
-        panel.toggleMovable();
+        Flip(panel.itemMovableToggle, false, panel.toggleMovable);
         Assert.True(crate.enabled);
         Assert.Equal(RigidbodyType2D.Dynamic, body.bodyType);
         Assert.Equal(RigidbodyConstraints2D.FreezeRotation, body.constraints);
@@ -109,8 +115,7 @@ public class PanelTests : LevelTest
         Play();
         Assert.True(crate.transform.position.x > 3);
 
-        panel.itemMovableToggle.isOn = true;
-        panel.toggleMovable();
+        Flip(panel.itemMovableToggle, true, panel.toggleMovable);
         Assert.False(crate.enabled);
         Assert.Equal(RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation, body.constraints);
     }
@@ -122,19 +127,15 @@ public class PanelTests : LevelTest
         VerticalCycle platform = Find<VerticalCycle>("Float platform");
         VerticalCycle lift = Lift();
         Click("Float platform");
-        panel.itemVerticalCycleToggle.isOn = true;
-        panel.toggleVerticalCycle();
+        Flip(panel.itemVerticalCycleToggle, true, panel.toggleVerticalCycle);
         Assert.True(platform.goingUp);
-        panel.itemVerticalCycleToggle.isOn = false;
-        panel.toggleVerticalCycle();
+        Flip(panel.itemVerticalCycleToggle, false, panel.toggleVerticalCycle);
         Assert.False(platform.goingUp);
 
         Click("Lift");
-        panel.itemVerticalCycleToggle.isOn = true;
-        panel.toggleVerticalCycle();
+        Flip(panel.itemVerticalCycleToggle, true, panel.toggleVerticalCycle);
         Assert.False(lift.goingUp);
-        panel.itemVerticalCycleToggle.isOn = false;
-        panel.toggleVerticalCycle();
+        Flip(panel.itemVerticalCycleToggle, false, panel.toggleVerticalCycle);
         Assert.True(lift.goingUp);
     }
 
@@ -144,11 +145,9 @@ public class PanelTests : LevelTest
         DebugPanelController panel = Panel;
         HorizontalCycle platform = Find<HorizontalCycle>("Moving platform");
         Click("Moving platform");
-        panel.itemHorizontalCycleToggle.isOn = false;
-        panel.toggleHorzitonalCycle();
+        Flip(panel.itemHorizontalCycleToggle, false, panel.toggleHorzitonalCycle);
         Assert.False(platform.enabled);
-        panel.itemHorizontalCycleToggle.isOn = true;
-        panel.toggleHorzitonalCycle();
+        Flip(panel.itemHorizontalCycleToggle, true, panel.toggleHorzitonalCycle);
         Assert.True(platform.enabled);
     }
 
@@ -159,15 +158,13 @@ public class PanelTests : LevelTest
         Rigidbody2D body = Find<Rigidbody2D>("Crate");
         LimitationHolder limits = Find<LimitationHolder>("LimitationHolder");
         Click("Crate");
-        panel.itemGravityToggle.isOn = false;
-        panel.toggleWackyGravity();
+        Flip(panel.itemGravityToggle, false, panel.toggleWackyGravity);
         Assert.Equal(-1, body.gravityScale);
         Assert.Equal(0, limits.reverseGravityOptions);
         panel.toggleWackyGravity();
         Assert.Equal(-1, body.gravityScale);
 
-        panel.itemGravityToggle.isOn = true;
-        panel.toggleWackyGravity();
+        Flip(panel.itemGravityToggle, true, panel.toggleWackyGravity);
         Assert.Equal(1, body.gravityScale);
         Assert.Equal(1, limits.reverseGravityOptions);
     }

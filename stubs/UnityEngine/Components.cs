@@ -80,7 +80,7 @@ namespace UnityEngine
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
+    public enum RigidbodyConstraints2D { FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
 
     public class Rigidbody2D : Component
     {
