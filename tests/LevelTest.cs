@@ -18,6 +18,7 @@ public abstract class LevelTest
             Object.Destroy(kept);
         Input.axes.Clear();
         Input.keys.Clear();
+        Time.deltaTime = 0.02f;
         Scenes.Level();
     }
 

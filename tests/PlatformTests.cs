@@ -67,6 +67,16 @@ public class PlatformTests : LevelTest
         Assert.InRange(max - start, platform.amplitude, platform.amplitude + step * 1.01f);
         Assert.InRange(start - min, platform.amplitude, platform.amplitude + step * 1.01f);
 
+        // A long frame past the edge, then short ones: it turns back once and does not drift away.
+        platform.transform.position = new Vector3(start + platform.amplitude - 0.1f, 1, 0);
+        platform.speed = 2;
+        Time.deltaTime = 0.5f;
+        Play();
+        Time.deltaTime = 0.02f;
+        Play(5);
+        Assert.True(platform.speed < 0);
+        Assert.True(platform.transform.position.x < start + platform.amplitude + 0.8f);
+
         platform.enabled = false;
         float x = platform.transform.position.x;
         Play(10);

@@ -18,7 +18,7 @@ public class HorizontalCycle : MonoBehaviour
         float translationY = this.speed * Time.deltaTime;
         transform.Translate(new Vector3(translationY, 0, 0));
 
-        if (Mathf.Abs(transform.position.x - this.initPosition.x) > this.amplitude) {
+        if (Mathf.Abs(transform.position.x - this.initPosition.x) > this.amplitude && (transform.position.x - this.initPosition.x) * this.speed > 0) {
             this.speed = - this.speed;
         }
     }
