@@ -15,8 +15,8 @@ public class HorizontalCycle : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float translationY = this.speed * Time.deltaTime;
-        transform.Translate(new Vector3(translationY, 0, 0));
+        float translationX = this.speed * Time.deltaTime;
+        transform.Translate(new Vector3(translationX, 0, 0));
 
         if (Mathf.Abs(transform.position.x - this.initPosition.x) > this.amplitude && (transform.position.x - this.initPosition.x) * this.speed > 0) {
             this.speed = - this.speed;
