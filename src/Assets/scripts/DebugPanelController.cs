@@ -116,7 +116,7 @@ public class DebugPanelController : MonoBehaviour
                         }
                     break;
                 default:
-                    Debug.LogWarning("unspecified behaviour! "+ (string) entry[2]);
+                    Debug.LogWarning("unspecified behaviour! "+ entry[2]);
                     break;
             }
         }
@@ -129,14 +129,14 @@ public class DebugPanelController : MonoBehaviour
     {
         Debug.Log("Toggle movable  ");
         Control controls = this.target.GetComponent<Control>();
-        Rigidbody2D trgtrb = this.target.GetComponent<Rigidbody2D>();
+        Rigidbody2D targetRigidbody = this.target.GetComponent<Rigidbody2D>();
         controls.enabled = !this.itemMovableToggle.isOn;
         if (controls.enabled){
-            trgtrb.bodyType = RigidbodyType2D.Dynamic;
-            trgtrb.constraints = RigidbodyConstraints2D.FreezeRotation;
+            targetRigidbody.bodyType = RigidbodyType2D.Dynamic;
+            targetRigidbody.constraints = RigidbodyConstraints2D.FreezeRotation;
         }
         else {
-            trgtrb.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+            targetRigidbody.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
         }
     }
     public void toggleVerticalCycle()
@@ -158,13 +158,13 @@ public class DebugPanelController : MonoBehaviour
         horizontalCycle.enabled = this.itemHorizontalCycleToggle.isOn;
     }
     public void toggleWackyGravity() {
-        Rigidbody2D trgtrb = this.target.GetComponent<Rigidbody2D>();
+        Rigidbody2D targetRigidbody = this.target.GetComponent<Rigidbody2D>();
         Debug.Log("Toggle wacky gravity");
         Debug.Log(this.limitationHolder.moveVerticallyOptions);
-            if (((trgtrb.gravityScale > 0) != this.itemGravityToggle.isOn)){
-                if (trgtrb.gravityScale * -1 > 0) this.limitationHolder.reverseGravityOptions += 1;
+            if (((targetRigidbody.gravityScale > 0) != this.itemGravityToggle.isOn)){
+                if (targetRigidbody.gravityScale * -1 > 0) this.limitationHolder.reverseGravityOptions += 1;
                 else this.limitationHolder.reverseGravityOptions -= 1;
-                trgtrb.gravityScale *= -1;
+                targetRigidbody.gravityScale *= -1;
             }
     }
 }
